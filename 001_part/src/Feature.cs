@@ -1,0 +1,5 @@
+public enum Feature : byte
+{
+    Base,
+    Advanced
+}
