@@ -1,5 +1,10 @@
+namespace Licensing;
+
 public enum Feature : byte
 {
     Base,
+    // The base licence goes by these names too.
+    Core = Base,
+    SoftwareUpgrades = Base,
     Advanced
 }

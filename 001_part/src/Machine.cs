@@ -1,6 +1,8 @@
 using System;
 using System.Management;
 
+namespace Licensing;
+
 public static class Machine
 {
 

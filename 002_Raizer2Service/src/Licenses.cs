@@ -7,6 +7,9 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
+using Licensing;
+using License = Licensing.License;
+
 namespace Raizer2.Service
 {
     public class Licenses : Form
