@@ -64,7 +64,7 @@ namespace Raizer2.Service
                 Text += " Version " + Version();
                 //For logging to file. 
                 // The listener is not kept referenced, but Trace keeps a reference to it. 
-                Debug.Listeners.Add(new DelimitedListTraceListener($"debug {DateTime.Now.ToInvariantCultureString("dd-mm-yyyy HH-mm")}.txt"));
+                Debug.Listeners.Add(new DelimitedListTraceListener($"debug {DateTime.Now.ToInvariantCultureString("dd-MM-yyyy HH-mm")}.txt"));
                 Debug.AutoFlush = true;
 
 
@@ -130,7 +130,7 @@ namespace Raizer2.Service
         {
             var sfd = new SaveFileDialog();
             sfd.Filter = "Text File | *.txt";
-            sfd.FileName = $"Raizer II Log {DateTime.Now.ToInvariantCultureString("dd-mm-yyyy HH-mm")}.txt";
+            sfd.FileName = $"Raizer II Log {DateTime.Now.ToInvariantCultureString("dd-MM-yyyy HH-mm")}.txt";
             if (sfd.ShowDialog() == DialogResult.OK)
             {
                 UIEnabled(false);
