@@ -49,6 +49,15 @@ namespace Raizer2.Service.Tests
             typeof(Licenses).TypeInitializer.Invoke(null, null);
         }
 
+        /// <summary>A program start with just this feature licensed by a saved key.</summary>
+        public static void Licensed(Feature feature)
+        {
+            RestartLicenses();
+            Directory.CreateDirectory(LicenseFolder);
+            File.WriteAllText(Path.Combine(LicenseFolder, "test.key"), Key(feature, DateTime.UtcNow.AddDays(1)));
+            RestartLicenses(keepSavedKeys: true);
+        }
+
         /// <summary>Starts the program through its Main, as its users do; it is then the entry assembly.</summary>
         public static Dialogs RunMain(Action<Form> answer)
         {
@@ -77,7 +86,8 @@ namespace Raizer2.Service.Tests
             return Clipboard.GetImage() ?? (Image)store?.GetType().GetField("image_source", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(store);
         }
 
-        public static T Find<T>(this Control form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
+        /// <summary>The window's control of that name, also on a tab page the window has taken out.</summary>
+        public static T Find<T>(this Form form, string name) where T : Control => (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 
         public static object Call(this object target, string method, params object[] arguments) =>
             target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).Invoke(target, arguments);

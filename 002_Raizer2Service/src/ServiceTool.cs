@@ -99,11 +99,11 @@ namespace Raizer2.Service
 
                 activityTracker.Elapsed += (sender, e) =>
                 {
-                    if (DateTime.Now - lastCommunicationTimeStamp > TimeSpan.FromSeconds(4)) { Debug.WriteLine($"{DateTime.Now} - Waiting for response."); status.Text = "Connected"; }
+                    if (DateTime.Now - lastCommunicationTimeStamp > TimeSpan.FromSeconds(4)) { Debug.WriteLine($"{DateTime.Now} - Waiting for response."); status.Text = "Disconnected"; }
                     else if (status.Text != "Connected")
                     {
                         SendStaticDataCommand();
-                        status.Text = "Disconnected";
+                        status.Text = "Connected";
                     }
                 };
             }
@@ -473,7 +473,7 @@ namespace Raizer2.Service
                 string time;
                 DateTime dateTime = new DateTime(1970, 1, 1);
                 dateTime = dateTime.AddSeconds(int.Parse(Regex.Match(line, @"^\d+").Value));
-                time = dateTime.ToString("dd-MM-yyyy hh:mm:ss", CultureInfo.InvariantCulture);
+                time = dateTime.ToString("dd-MM-yyyy HH:mm:ss", CultureInfo.InvariantCulture);
                 log.AppendLine($"{time} {line.Substring(line.IndexOf(' ') + 1).TrimEnd()}");
                 if (logSize == logBytesRead)
                 {
