@@ -151,12 +151,11 @@ namespace Raizer2.Service.Tests
             using (var device = new Connected())
             {
                 var downloadLog = device.Find<Button>("downloadLog");
-                using (new Dialogs(dialog =>
+                using (var dialogs = new Dialogs(dialog => Support.ChooseFile(dialog, path)))
                 {
-                    dialog.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
-                    dialog.Controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
-                }))
                     downloadLog.PerformClick();
+                    Assert.Empty(dialogs.Messages);
+                }
 
                 Assert.True(device.Until(() => File.Exists(path) && downloadLog.Enabled));
                 Assert.Equal(259, device.Find<ProgressBar>("progress").Maximum);

@@ -92,6 +92,13 @@ namespace Raizer2.Service.Tests
         public static object Call(this object target, string method, params object[] arguments) =>
             target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).Invoke(target, arguments);
 
+        /// <summary>Answers Mono's Open or Save As window: types the path and clicks its button.</summary>
+        public static void ChooseFile(Form dialog, string path)
+        {
+            dialog.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            dialog.Controls.OfType<Button>().Single(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+        }
+
         /// <summary>Pumps this thread's messages until the condition holds; false after the timeout.</summary>
         public static bool Until(Func<bool> condition, int seconds = 10, Action eachTurn = null)
         {
@@ -130,7 +137,8 @@ namespace Raizer2.Service.Tests
                         Messages.Add(form.Text + ": " + form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
                         form.Close();
                     }
-                    else answer?.Invoke(form);
+                    // Later, so that a window the answer opens is handled too.
+                    else if (answer != null) form.BeginInvoke(answer, form);
                 }
             };
             timer.Start();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Configuration;
 using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
@@ -615,7 +616,7 @@ namespace Raizer2.Service
             }
 
             checkForFirmwareUpdates.Enabled = false;
-            var url = "ftp://203.0.113.10/files/RAIZER_II/Firmware/";
+            var url = ConfigurationManager.AppSettings["FirmwareUrl"];
             var credentials = new NetworkCredential("ftp_user", "<FTP_PASSWORD>");
             var request = (FtpWebRequest)WebRequest.Create(url);
             request.Credentials = credentials;
