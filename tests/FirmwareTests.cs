@@ -71,9 +71,8 @@ namespace Raizer2.Service.Tests
             var documents = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
             var newest = Path.Combine(documents, Guid.NewGuid() + ".hex");
             var older = Path.Combine(documents, Guid.NewGuid() + ".hex");
-            // Mono's file dialogs open in the folder last used, which is to stay.
+            // Mono's file dialogs open in the folder they were last opened in, which is to stay: the temp folder.
             var picked = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".hex");
-            Directory.CreateDirectory(Path.Combine(folder, "sub"));
             try
             {
                 File.WriteAllText(picked, Good);
@@ -88,10 +87,10 @@ namespace Raizer2.Service.Tests
                     Assert.Equal(Path.GetFileName(newest), tool.Find<TextBox>("pathToFirmware").Text);
 
                     // The folder picker starts at the folder above the one shown.
-                    firmwareDirectory.Text = Path.Combine(folder, "sub");
+                    firmwareDirectory.Text = folder;
                     using (new Dialogs(dialog => dialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick()))
                         tool.Find<Button>("selectFirmwareDirectory").PerformClick();
-                    Assert.Equal(folder, firmwareDirectory.Text);
+                    Assert.Equal(Path.GetDirectoryName(folder), firmwareDirectory.Text);
                     using (new Dialogs(dialog => Support.ChooseFile(dialog, picked)))
                         tool.Find<Button>("selectFirmware").PerformClick();
                     Assert.Equal(picked, tool.Find<TextBox>("pathToFirmware").Text);

@@ -116,7 +116,8 @@ namespace Raizer2.Service.Tests
 
     /// <summary>
     /// While it lives, closes each message box that opens on this thread, keeping "caption: text",
-    /// and hands every other window that opens to <c>answer</c>.
+    /// and hands every other window that opens to <c>answer</c>. Windows still open 20 s after it began
+    /// are closed, so that a test fails rather than hangs.
     /// </summary>
     sealed class Dialogs : IDisposable
     {
@@ -127,8 +128,11 @@ namespace Raizer2.Service.Tests
         public Dialogs(Action<Form> answer = null)
         {
             var before = Application.OpenForms.Cast<Form>().ToList();
+            var started = DateTime.Now;
             timer.Tick += (s, e) =>
             {
+                if (DateTime.Now - started > TimeSpan.FromSeconds(20))
+                    foreach (var form in Seen.Where(f => !f.IsDisposed).ToList()) form.Close();
                 foreach (var form in Application.OpenForms.Cast<Form>().Except(before).Except(Seen).ToList())
                 {
                     Seen.Add(form);
