@@ -167,6 +167,7 @@ namespace Raizer2.Service.Tests
                     "02-01-2026 00:00:00 [INFO] <main>: Boot, firmware 2.1.0",
                     "02-01-2026 00:02:03 [ERROR] <battery>: Backup battery low",
                 }, File.ReadAllLines(path));
+                File.Delete(path);
             }
         }
 
