@@ -22,7 +22,7 @@ namespace Raizer2.Service.Tests
             if (Assembly.GetEntryAssembly() == null) Support.RunMain(form => form.Close());
         }
 
-        static T OnSoftwareUpdateTab<T>(T tool) where T : ServiceTool
+        static ServiceTool OnSoftwareUpdateTab(ServiceTool tool)
         {
             tool.Find<TabControl>("tabs").SelectedTab = tool.Find<TabPage>("softwareUpdate");
             return tool;

@@ -21,11 +21,11 @@ namespace Raizer2.Service.Tests
         public static readonly string Port = Environment.GetEnvironmentVariable("DEVICE_PORT") ?? "/dev/ttyUSB0";
         public readonly ServiceTool Tool = new ServiceTool().Opened();
 
-        public Connected(bool waitForData = true)
+        public Connected()
         {
             Tool.Find<ComboBox>("ports").SelectedItem = Port;
             Tool.Find<Button>("connectDisconnect").PerformClick();
-            if (waitForData) Assert.True(Until(() => Text("version") == "Version 2.1.0" && Text("SERVICE_CALL_OFF") != ""), "no answer from the device at " + Port);
+            Assert.True(Until(() => Text("version") == "Version 2.1.0" && Text("SERVICE_CALL_OFF") != ""), "no answer from the device at " + Port);
         }
 
         public T Find<T>(string name) where T : Control => Tool.Find<T>(name);
