@@ -60,6 +60,10 @@ namespace Raizer2.Service.Tests
                 var wrong = Activate(dialog, "not a key");
                 Assert.Equal(new[] { "The key is invalid.: The key must be 16 characters." }, wrong.Messages);
                 Assert.Equal("not a key", dialog.Find<TextBox>("textBox1").Text);
+                var mistyped = Activate(dialog, "aQ/bk/X-RmsBeAI=");
+                Assert.StartsWith("The key is invalid.: ", mistyped.Messages.Single());
+                Assert.Equal("aQ/bk/X-RmsBeAI=", dialog.Find<TextBox>("textBox1").Text);
+                Assert.Empty(SavedKeys());
 
                 Activate(dialog, key);
                 Assert.Equal(new[] { $"{Feature.Advanced} {expiration:dd-MM-yyyy}" }, dialog.Find<ListBox>("activeLicenses").Items.Cast<string>());
@@ -87,18 +91,20 @@ namespace Raizer2.Service.Tests
         }
 
         [Fact]
-        public void KeysSavedEarlierLoadAtStartAndAnUnreadableOneIsReported()
+        public void KeysSavedEarlierLoadAtStartAndAnUnreadableOrInvalidOneIsReported()
         {
             var expiration = DateTime.UtcNow.AddDays(3);
             Directory.CreateDirectory(Support.LicenseFolder);
             File.WriteAllText(Path.Combine(Support.LicenseFolder, "saved.key"), Support.Key(Feature.Advanced, expiration));
+            var garbage = Path.Combine(Support.LicenseFolder, "garbage.key");
+            File.WriteAllText(garbage, "this is not a key");
             var locked = Path.Combine(Support.LicenseFolder, "locked.key");
             using (new FileStream(locked, FileMode.Create, FileAccess.ReadWrite, FileShare.None))
             using (var dialogs = new Dialogs())
             {
                 Support.RestartLicenses(keepSavedKeys: true);
 
-                Assert.Equal(new[] { $"Could not read key.: The key at \"{locked}\" could not be read." }, dialogs.Messages);
+                Assert.Equal(new[] { garbage, locked }.Select(key => $"Could not read key.: The key at \"{key}\" could not be read."), dialogs.Messages.OrderBy(m => m));
             }
             Assert.Equal(Feature.Advanced, Licenses.EnabledFeatures.Single().Key);
             Assert.Equal(expiration, Licenses.EnabledFeatures.Single().Value, TimeSpan.FromSeconds(1));

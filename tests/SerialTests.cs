@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 
 using Licensing;
@@ -45,9 +47,19 @@ namespace Raizer2.Service.Tests
     {
         public SerialTests() => Support.RestartLicenses();
 
-        [Fact]
-        public void ConnectOpensTheChosenPortAt115200AndDisconnectClosesIt()
+        /// <summary>Tells from the trace when a poll is under way.</summary>
+        sealed class PollTrace : TraceListener
         {
+            public volatile bool Polling;
+            public override void Write(string message) { }
+            public override void WriteLine(string message) => Polling = message.EndsWith(" - sending") || (Polling && !message.EndsWith(" - sent"));
+        }
+
+        [Fact]
+        public void ConnectOpensTheChosenPortAt115200AndDisconnectDuringAPollClosesItAndPollingGoesOnAfterReconnecting()
+        {
+            var trace = new PollTrace();
+            Debug.Listeners.Add(trace);
             using (var device = new Connected())
             {
                 var port = device.SerialPort;
@@ -55,11 +67,20 @@ namespace Raizer2.Service.Tests
                 Assert.True(device.Find<Button>("downloadLog").Enabled);
                 Assert.Equal("Connected", device.Text("status"));
 
+                Assert.True(device.Until(() => trace.Polling));
                 device.Find<Button>("connectDisconnect").PerformClick();
                 Assert.False(port.IsOpen);
                 Assert.False(device.Find<Button>("downloadLog").Enabled);
                 Assert.Equal("Connect", device.Text("connectDisconnect"));
+
+                // Connect a second later, once the poll has met the closed port; only the poll asks for the INA readings.
+                Thread.Sleep(1000);
+                device.Find<Label>("ina1").Text = "";
+                device.Find<Button>("connectDisconnect").PerformClick();
+                Assert.True(device.Until(() => device.Text("ina1") != "", 4));
+                Assert.Equal("Connected", device.Text("status"));
             }
+            Debug.Listeners.Remove(trace);
         }
 
         [Fact]

@@ -54,9 +54,9 @@ namespace Raizer2.Service
             closeAndContinue.Enabled = EnabledFeatures.ContainsKey(Feature.Core);
         }
         /// <summary>
-        /// Runs once before the type is first used, so saved keys load before any window shows. An
-        /// IOException skips just that file; any other exception ends the scan with one message,
-        /// and later files stay unloaded.
+        /// Runs once before the type is first used, so saved keys load before any window shows. A
+        /// file that can't be read or isn't a key for this machine is reported and skipped; the
+        /// folder itself failing ends the scan with one message.
         /// </summary>
         static Licenses()
         {
@@ -72,7 +72,7 @@ namespace Raizer2.Service
                             var (feature, expiration) = License.Unpack(File.ReadAllText(license));
                             AddFeature(feature, expiration);
                         }
-                        catch (IOException)
+                        catch (Exception ex) when (ex is IOException || ex is ArgumentException || ex is FormatException)
                         {
                             MessageBox.Show($"The key at \"{license}\" could not be read.", "Could not read key.", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         }
@@ -117,7 +117,7 @@ namespace Raizer2.Service
                 // Cleared only after success, so a rejected key stays in the box.
                 textBox1.Text = "";
             }
-            catch (ArgumentException ex)
+            catch (Exception ex) when (ex is ArgumentException || ex is FormatException)
             {
                 MessageBox.Show(ex.Message, "The key is invalid.", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }

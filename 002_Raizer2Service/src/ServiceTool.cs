@@ -79,19 +79,25 @@ namespace Raizer2.Service
                     if (!isSending)
                     {
                         isSending = true;
-                        Debug.WriteLine($"{DateTime.Now} - sending");
-                        Send
-                        (
-                            "clock",
-                            "adc temp",
-                            "charger",
-                            "input read",
-                            "ina read",
-                            "adc read 1",
-                            "adc read 16"
-                        );
-                        Debug.WriteLine($"{DateTime.Now} - sent");
-                        isSending = false;
+                        try
+                        {
+                            Debug.WriteLine($"{DateTime.Now} - sending");
+                            Send
+                            (
+                                "clock",
+                                "adc temp",
+                                "charger",
+                                "input read",
+                                "ina read",
+                                "adc read 1",
+                                "adc read 16"
+                            );
+                            Debug.WriteLine($"{DateTime.Now} - sent");
+                        }
+                        finally
+                        {
+                            isSending = false;
+                        }
                     }
                 };
 
