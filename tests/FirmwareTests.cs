@@ -86,11 +86,11 @@ namespace Raizer2.Service.Tests
                     Assert.Equal(documents, firmwareDirectory.Text);
                     Assert.Equal(Path.GetFileName(newest), tool.Find<TextBox>("pathToFirmware").Text);
 
-                    // The folder picker starts at the folder above the one shown.
                     firmwareDirectory.Text = folder;
                     using (new Dialogs(dialog => dialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick()))
                         tool.Find<Button>("selectFirmwareDirectory").PerformClick();
-                    Assert.Equal(Path.GetDirectoryName(folder), firmwareDirectory.Text);
+                    Assert.Equal(folder, firmwareDirectory.Text);
+                    firmwareDirectory.Text = Path.GetDirectoryName(picked);
                     using (new Dialogs(dialog => Support.ChooseFile(dialog, picked)))
                         tool.Find<Button>("selectFirmware").PerformClick();
                     Assert.Equal(picked, tool.Find<TextBox>("pathToFirmware").Text);

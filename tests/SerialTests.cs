@@ -68,7 +68,13 @@ namespace Raizer2.Service.Tests
                 Assert.Equal("Connected", device.Text("status"));
 
                 Assert.True(device.Until(() => trace.Polling));
+                // The Windows driver reads lines on a thread of its own, and Close waits for it: it must not wait for the window.
+                Assert.True(SpinWait.SpinUntil(() => port.BytesToRead > 0, 2000));
+                var reader = new Thread(() => device.Tool.Call("DataReceived", null, null));
+                reader.Start();
+                Thread.Sleep(200);
                 device.Find<Button>("connectDisconnect").PerformClick();
+                Assert.True(reader.Join(3000), "the line reader waits for the window");
                 Assert.False(port.IsOpen);
                 Assert.False(device.Find<Button>("downloadLog").Enabled);
                 Assert.Equal("Connect", device.Text("connectDisconnect"));
@@ -203,7 +209,7 @@ namespace Raizer2.Service.Tests
                 device.Find<Button>("resetDaysTilService").PerformClick();
                 var date = DateTime.Now.AddMonths(13).ToString("dd/MM/yyyy");
                 Assert.Equal(date, device.Text("SERVICE_TIME"));
-                Assert.True(device.Until(() => device.Text("rtc").StartsWith("RTC " + DateTime.Now.ToString("yyyy-MM-dd"))));
+                Assert.True(device.Until(() => device.Text("rtc").StartsWith("RTC " + DateTime.UtcNow.ToString("yyyy-MM-dd"))));
 
                 device.Find<Label>("SERVICE_TIME").Text = "";
                 device.Tool.Call("SendStaticDataCommand");

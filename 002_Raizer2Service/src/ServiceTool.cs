@@ -106,11 +106,11 @@ namespace Raizer2.Service
 
                 activityTracker.Elapsed += (sender, e) =>
                 {
-                    if (DateTime.Now - lastCommunicationTimeStamp > TimeSpan.FromSeconds(4)) { Debug.WriteLine($"{DateTime.Now} - Waiting for response."); status.Text = "Disconnected"; }
+                    if (DateTime.Now - lastCommunicationTimeStamp > TimeSpan.FromSeconds(4)) { Debug.WriteLine($"{DateTime.Now} - Waiting for response."); OnUIThread(() => status.Text = "Disconnected"); }
                     else if (status.Text != "Connected")
                     {
                         SendStaticDataCommand();
-                        status.Text = "Connected";
+                        OnUIThread(() => status.Text = "Connected");
                     }
                 };
             }
@@ -209,16 +209,18 @@ namespace Raizer2.Service
                     }
                 }
 
-                var p = new Process();
-                p.StartInfo = new ProcessStartInfo("STMFlashLoader.exe", $@"-c --pn {portNumber} --br 115200 --to 10000 -i STM32F3_03_02_512K -e --all -d --fn ""{flashFilePath}"" --v -r --a 08000000");
-                p.StartInfo.WorkingDirectory = Path.GetTempPath();
-                var started = p.Start();
-                if (!started) MessageBox.Show("Could not start STMFlashLoader.exe");
-                else
+                using (var p = new Process())
                 {
-                    p.WaitForExit();
-                    if (p.ExitCode == 0) MessageBox.Show("Flashed successfully");
-                    else MessageBox.Show("Flashing failed");
+                    p.StartInfo = new ProcessStartInfo("STMFlashLoader.exe", $@"-c --pn {portNumber} --br 115200 --to 10000 -i STM32F3_03_02_512K -e --all -d --fn ""{flashFilePath}"" --v -r --a 08000000");
+                    p.StartInfo.WorkingDirectory = Path.GetTempPath();
+                    var started = p.Start();
+                    if (!started) MessageBox.Show("Could not start STMFlashLoader.exe");
+                    else
+                    {
+                        p.WaitForExit();
+                        if (p.ExitCode == 0) MessageBox.Show("Flashed successfully");
+                        else MessageBox.Show("Flashing failed");
+                    }
                 }
             }
             catch (Win32Exception)
@@ -240,8 +242,8 @@ namespace Raizer2.Service
         private void SetDaysTilService(object sender, EventArgs e)
         {
             var date = DateTime.Now.AddMonths(13);
-            Send($"service {date.ToInvariantCultureString("yyyy-MM-ddTHH:mm:ssZ")}");
-            Send($"clock {DateTime.Now.ToInvariantCultureString("yyyy-MM-ddTHH:mm:ssZ")}");
+            Send($"service {date.ToUniversalTime().ToInvariantCultureString("yyyy-MM-ddTHH:mm:ssZ")}");
+            Send($"clock {DateTime.UtcNow.ToInvariantCultureString("yyyy-MM-ddTHH:mm:ssZ")}");
             SERVICE_TIME.Text = date.ToInvariantCultureString("dd/MM/yyyy");
         }
 
@@ -479,7 +481,7 @@ namespace Raizer2.Service
                 OnUIThread(() => progress.Value = logBytesRead);
                 string time;
                 DateTime dateTime = new DateTime(1970, 1, 1);
-                dateTime = dateTime.AddSeconds(int.Parse(Regex.Match(line, @"^\d+").Value));
+                dateTime = dateTime.AddSeconds(int.Parse(Regex.Match(line, @"\d+(?=\.\d+ \[)").Value));
                 time = dateTime.ToString("dd-MM-yyyy HH:mm:ss", CultureInfo.InvariantCulture);
                 log.AppendLine($"{time} {line.Substring(line.IndexOf(' ') + 1).TrimEnd()}");
                 if (logSize == logBytesRead)
@@ -496,7 +498,8 @@ namespace Raizer2.Service
 
         private void OnUIThread(Action action)
         {
-            Invoke(new MethodInvoker(() => { action.Invoke(); }));
+            if (InvokeRequired) BeginInvoke(new MethodInvoker(() => { action.Invoke(); }));
+            else action.Invoke();
         }
 
         private static void OnOrOff(Label label, string line) 
@@ -520,10 +523,11 @@ namespace Raizer2.Service
 
         private void SaveConfig(object sender, EventArgs e)
         {
+            var sent = true;
             foreach (var control in advanced.RecursiveConstrols<NumberBox>())
-                Send($"config set {control.Name} {control.Text}");
-            Send("config save");
-            MessageBox.Show("Config saved.");
+                sent &= Send($"config set {control.Name} {control.Text}");
+            if (sent && Send("config save")) MessageBox.Show("Config saved.");
+            else MessageBox.Show("Could not save config.");
         }
 
         private static string ExtractBracketed(string value)
@@ -568,7 +572,7 @@ namespace Raizer2.Service
             if (port != null) ConnectOrDisconnect(null, null);
         }
 
-        private void Send(params string[] commands)
+        private bool Send(params string[] commands)
         {
             try
             {
@@ -578,7 +582,8 @@ namespace Raizer2.Service
                     Thread.Sleep(100);
                 }
             }
-            catch(TimeoutException) { }
+            catch(TimeoutException) { return false; }
+            return true;
         }
 
         private void SetDefaults(object sender, EventArgs e)
@@ -608,7 +613,7 @@ namespace Raizer2.Service
             fbd.Description = "Select the directory that you want to use for the firmware file.";
             fbd.ShowNewFolderButton = true;
 
-            if (Directory.Exists(firmwareDirectory.Text)) fbd.SelectedPath = Path.GetDirectoryName(firmwareDirectory.Text);
+            if (Directory.Exists(firmwareDirectory.Text)) fbd.SelectedPath = firmwareDirectory.Text;
 
             if (fbd.ShowDialog() == DialogResult.OK) firmwareDirectory.Text = fbd.SelectedPath;
         }
