@@ -361,15 +361,15 @@ namespace Raizer2.Service
             {
                 string read = ExtractBracketed(line);
                 int val = int.Parse(read) / 1000;
-                float procentage = val / 5000f * 100f;
-                OnUIThread(() => BAT_CAP_UAH.Text = $"{procentage}%");
+                float percentage = val / 5000f * 100f;
+                OnUIThread(() => BAT_CAP_UAH.Text = $"{percentage}%");
             }
             else if (line.StartsWith("SERVICE_TIME"))
             {
                 var read = ExtractBracketed(line);
-                var unixTimeStampInSeconds = DateTimeOffset.FromUnixTimeSeconds(long.Parse(read));
-                unixTimeStampInSeconds = unixTimeStampInSeconds.ToLocalTime();
-                var date = unixTimeStampInSeconds.ToString("dd/MM/yyyy");
+                var serviceTime = DateTimeOffset.FromUnixTimeSeconds(long.Parse(read));
+                serviceTime = serviceTime.ToLocalTime();
+                var date = serviceTime.ToString("dd/MM/yyyy");
                 OnUIThread(() => SERVICE_TIME.Text = date);
             }
             else if (line.StartsWith("CHG_ATTACH")) OnUIThread(() => CHG_ATTACH.Text = ExtractBracketed(line));
@@ -524,7 +524,7 @@ namespace Raizer2.Service
         private void SaveConfig(object sender, EventArgs e)
         {
             var sent = true;
-            foreach (var control in advanced.RecursiveConstrols<NumberBox>())
+            foreach (var control in advanced.RecursiveControls<NumberBox>())
                 sent &= Send($"config set {control.Name} {control.Text}");
             if (sent && Send("config save")) MessageBox.Show("Config saved.");
             else MessageBox.Show("Could not save config.");
@@ -556,8 +556,8 @@ namespace Raizer2.Service
 
         private static string Version()
         {
-            var webRequest = Assembly.GetExecutingAssembly();
-            FileVersionInfo fvi = FileVersionInfo.GetVersionInfo(webRequest.Location);
+            var assembly = Assembly.GetExecutingAssembly();
+            FileVersionInfo fvi = FileVersionInfo.GetVersionInfo(assembly.Location);
             return fvi.ProductVersion;
         }
 
@@ -597,7 +597,7 @@ namespace Raizer2.Service
 
         private void ValidateNumberInput(object sender, EventArgs e)
         {
-            saveConfig.Enabled = advanced.RecursiveConstrols<NumberBox>().All(n => !n.OutOfBounds);
+            saveConfig.Enabled = advanced.RecursiveControls<NumberBox>().All(n => !n.OutOfBounds);
         }
 
         private void SaveScreenshotToClipboard(object sender, EventArgs e)
