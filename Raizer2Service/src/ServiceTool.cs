@@ -10,12 +10,10 @@ using System.IO.Ports;
 using System.Linq;
 using System.Net;
 using System.Reflection;
-using System.Security.AccessControl;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
-using System.Xml.Linq;
 
 using Licensing;
 
@@ -367,8 +365,7 @@ namespace Raizer2.Service
             else if (line.StartsWith("SERVICE_TIME"))
             {
                 var read = ExtractBracketed(line);
-                var serviceTime = DateTimeOffset.FromUnixTimeSeconds(long.Parse(read));
-                serviceTime = serviceTime.ToLocalTime();
+                var serviceTime = DateTimeOffset.FromUnixTimeSeconds(long.Parse(read)).ToLocalTime();
                 var date = serviceTime.ToString("dd/MM/yyyy");
                 OnUIThread(() => SERVICE_TIME.Text = date);
             }
@@ -479,10 +476,8 @@ namespace Raizer2.Service
                 if (logSize < logBytesRead) logBytesRead = logSize;
                 Debug.Write($"Bytes {logBytesRead} of {logSize}");
                 OnUIThread(() => progress.Value = logBytesRead);
-                string time;
-                DateTime dateTime = new DateTime(1970, 1, 1);
-                dateTime = dateTime.AddSeconds(int.Parse(Regex.Match(line, @"\d+(?=\.\d+ \[)").Value));
-                time = dateTime.ToString("dd-MM-yyyy HH:mm:ss", CultureInfo.InvariantCulture);
+                var dateTime = new DateTime(1970, 1, 1).AddSeconds(int.Parse(Regex.Match(line, @"\d+(?=\.\d+ \[)").Value));
+                var time = dateTime.ToString("dd-MM-yyyy HH:mm:ss", CultureInfo.InvariantCulture);
                 log.AppendLine($"{time} {line.Substring(line.IndexOf(' ') + 1).TrimEnd()}");
                 if (logSize == logBytesRead)
                 {
@@ -588,7 +583,7 @@ namespace Raizer2.Service
 
         private void SetDefaults(object sender, EventArgs e)
         {
-            var defaults = JToken.Parse(System.IO.File.ReadAllText("Default.json"));
+            var defaults = JToken.Parse(File.ReadAllText("Default.json"));
             foreach (dynamic d in defaults) Send($"config set {d.Name} {d.Value}");
             Send("config save");
             SetDaysTilService(null, null);
